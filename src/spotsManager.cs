@@ -1,0 +1,140 @@
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Places the bomb, keta, key and ghosts on distinct random spots, and runs the bomb countdown that
+/// loses the game.
+/// </summary>
+[System.Serializable]
+public class spotsManager : UnityEngine.MonoBehaviour {
+    public int cantidadFantasmas;
+    public UnityEngine.GameObject fantasma;
+    public UnityEngine.GameObject keta;
+    public UnityEngine.GameObject llave;
+    public UnityEngine.GameObject bomba;
+    public UnityEngine.GameObject[] spots;
+    public UnityScript.Lang.Array spotsArray;
+    public UnityScript.Lang.Array fantasmasEnPantalla;
+    public propiedadesEnemy scriptEnemy;
+    public float velocidadEnemigo;
+    private int minutos;
+    private float seconds;
+    private string stringSeconds;
+    private UnityEngine.TextMesh textoBomba;
+    public UnityEngine.GameObject instanciaBomba;
+    private int posicionKeta;
+    private int posicionLlave;
+    private int posicionBomba;
+    public multipleRaycast scriptPrincipal;
+    public spotsManager() {
+        cantidadFantasmas = 1;
+        spotsArray = new UnityScript.Lang.Array();
+        fantasmasEnPantalla = new UnityScript.Lang.Array();
+        velocidadEnemigo = 0.3f;
+        // Each minute runs from 60 to below zero before rolling over. The count from 6:60 to 0:00
+        // therefore lasts about 7 minutes (7 × 60 = 420 s).
+        minutos = 6;
+        seconds = 60;
+        // These start at 50 so the first llenarArray excludes nothing when spots has 50 or fewer
+        // entries. Later values are indices into the shrinking spotsArray, not into spots.
+        posicionKeta = 50;
+        posicionLlave = 50;
+        posicionBomba = 50;
+    }
+    public virtual void Start() {
+        scriptPrincipal = (multipleRaycast)(object)UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(multipleRaycast));
+        // Order matters: the list is filled first, and every placement removes its spot, so no two
+        // objects share one. spots needs at least 3 + cantidadFantasmas entries, or indexing an
+        // empty list throws.
+        llenarArray();
+        agregarBomba();
+        agregarKeta();
+        agregarLlave();
+        spawnMonsters(cantidadFantasmas);
+        textoBomba = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.FindGameObjectWithTag("textoTimer").GetComponent(typeof(UnityEngine.TextMesh));
+    }
+    public virtual void Update() {
+        if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) UnityEngine.Application.LoadLevel(0);
+        // seconds falls below zero before rolling back to 60. Once minutos is 0, seconds keeps
+        // going negative.
+        if (!(seconds < 0)) seconds -= UnityEngine.Time.deltaTime;else if (minutos > 0) {
+            seconds = 60;
+            minutos--;
+        }
+        // Keeps the first two characters, so 59.87 becomes "59". Below 10 it pads instead, so 7.3
+        // becomes "07".
+        if (!(seconds < 10)) stringSeconds = seconds.ToString().Substring(0, 2);else stringSeconds = RuntimeServices.op_Addition("0", seconds.ToString().Substring(0, 1));
+        // Unity's null check is also true for a destroyed bomb, so the text stops updating once
+        // the bomb is gone.
+        if ((UnityEngine.Object)instanciaBomba != (UnityEngine.Object)null) textoBomba.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutos.ToString(), ":"), stringSeconds);
+        // The loss only happens while tengoBomba equals 0. Reaching 0:00 with any other value does
+        // nothing here.
+        if (RuntimeServices.EqualityOperator(scriptPrincipal.tengoBomba, 0) && RuntimeServices.EqualityOperator(minutos, 0) && !(seconds > 0)) UnityEngine.Application.LoadLevel(2);
+    }
+    public virtual void agregarMasFantasmas() {
+        // Only ghosts spawned from now on get the new speed, e.g. 0.3 + 0.75 = 1.05; existing ones
+        // keep theirs. Five free spots must remain.
+        velocidadEnemigo += 0.75f;
+        cantidadFantasmas = 5;
+        spawnMonsters(cantidadFantasmas);
+    }
+    public virtual void eliminarExistentes() {
+        // Walks backwards so RemoveAt never shifts an entry not yet visited. The freed spots are
+        // not returned to spotsArray.
+        for (int indice = fantasmasEnPantalla.length - 1; indice >= 0; indice--) {
+            object existente = fantasmasEnPantalla[indice];
+            if (!(existente is UnityEngine.Object)) existente = RuntimeServices.Coerce(existente, typeof(UnityEngine.Object));
+            UnityEngine.Object.Destroy((UnityEngine.Object)existente);
+            ((System.Collections.CollectionBase)fantasmasEnPantalla).RemoveAt(indice);
+        }
+    }
+    public virtual void llenarArray() {
+        spotsArray.clear();
+        for (int indice = 0; indice < ((System.Array)spots).Length; indice++) if (RuntimeServices.EqualityOperator(indice, posicionLlave) != true && RuntimeServices.EqualityOperator(indice, posicionKeta) != true && RuntimeServices.EqualityOperator(indice, posicionBomba) != true) spotsArray.Add(spots[indice]);
+    }
+    public virtual void spawnMonsters(int cantidadFantasmas) {
+        for (int contador = 0; contador < cantidadFantasmas; contador++) {
+            int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
+            object elemento = spotsArray[indiceSpot];
+            if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
+            UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+            UnityEngine.GameObject nuevoFantasma = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(fantasma, spot.transform.position, UnityEngine.Quaternion.identity);
+            // The fantasma prefab must carry a propiedadesEnemy component, or the next line
+            // throws.
+            this.scriptEnemy = (propiedadesEnemy)(object)nuevoFantasma.GetComponent("propiedadesEnemy");
+            this.scriptEnemy.smoothTime = velocidadEnemigo;
+            fantasmasEnPantalla.Add((object)nuevoFantasma);
+            ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        }
+    }
+    public virtual void agregarKeta() {
+        int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
+        object elemento = spotsArray[indiceSpot];
+        if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
+        UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+        UnityEngine.GameObject instanciaKeta = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(keta, spot.transform.position, UnityEngine.Quaternion.identity);
+        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        posicionKeta = indiceSpot;
+    }
+    public virtual void agregarLlave() {
+        int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
+        object elemento = spotsArray[indiceSpot];
+        if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
+        UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+        UnityEngine.GameObject instanciaLlave = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(llave, spot.transform.position, UnityEngine.Quaternion.identity);
+        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        posicionLlave = indiceSpot;
+    }
+    public virtual void agregarBomba() {
+        int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
+        object elemento = spotsArray[indiceSpot];
+        if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
+        UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+        instanciaBomba = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(bomba, spot.transform.position, UnityEngine.Quaternion.identity);
+        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        posicionBomba = indiceSpot;
+    }
+    public virtual void OnGUI() {
+        if ((bool)(UnityEngine.Object)instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect((float)10, (float)10, (float)100, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BOMB TIMER: ", minutos.ToString()), ":"), stringSeconds));
+    }
+    public virtual void Main() {}
+}

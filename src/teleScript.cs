@@ -1,0 +1,34 @@
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Television. While the player stands in its trigger, releasing the left mouse button shows a
+/// random quip through the object tagged GUITexto.
+/// </summary>
+[System.Serializable]
+public class teleScript : UnityEngine.MonoBehaviour {
+    public showText scriptGUITexto;
+    public bool tele;
+    public UnityScript.Lang.Array frasesTele;
+    public teleScript() => frasesTele = (UnityScript.Lang.Array)(System.Array)new string[]{"Simpsons time!", "Not the best time to watch a horror movie."};
+    public virtual void Start() => scriptGUITexto = (showText)(object)UnityEngine.GameObject.FindGameObjectWithTag("GUITexto").GetComponent(typeof(showText));
+    public virtual void Update() {
+        if (tele && UnityEngine.Input.GetMouseButtonUp(0)) {
+            scriptGUITexto.mostrarTexto = true;
+            showText scriptTexto = scriptGUITexto;
+            // The integer Range excludes the maximum, so every phrase can be picked.
+            object frase = frasesTele[UnityEngine.Random.Range(0, frasesTele.length)];
+            if (!(frase is string)) frase = RuntimeServices.Coerce(frase, typeof(string));
+            scriptTexto.texto = (string)frase;
+            // Resets the timer so a repeated click restarts the full display time.
+            scriptGUITexto.timer = scriptGUITexto.timerInicial;
+            scriptGUITexto.colorTexto = UnityEngine.Color.white;
+        }
+    }
+    public virtual void OnTriggerEnter(UnityEngine.Collider other) {
+        if (RuntimeServices.EqualityOperator(((UnityEngine.Component)other).tag, "Player")) tele = true;
+    }
+    public virtual void OnTriggerExit(UnityEngine.Collider other) {
+        if (RuntimeServices.EqualityOperator(((UnityEngine.Component)other).tag, "Player")) tele = false;
+    }
+    public virtual void Main() {}
+}
