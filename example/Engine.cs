@@ -181,7 +181,7 @@ public static class Engine {
 
     static bool Point(string[] words, out Vector3 point) {
         float[] numbers = words.Skip(1).Select(word => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : float.NaN).ToArray();
-        point = numbers.Length == 3 && !numbers.Any(float.IsNaN) ? new Vector3(numbers[0], numbers[1], numbers[2]) : new Vector3();
+        point = numbers.Length == 3 ? new Vector3(numbers[0], numbers[1], numbers[2]) : new Vector3();
         return numbers.Length == 3 && !numbers.Any(float.IsNaN);
     }
 
