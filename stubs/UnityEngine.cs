@@ -67,11 +67,10 @@ namespace UnityEngine {
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
-    public class Behaviour : Component {}
-    public class MonoBehaviour : Behaviour {}
+    public class MonoBehaviour : Component {}
     public class Collider : Component {}
-    public class Light : Behaviour {}
-    public class GUIText : Behaviour {
+    public class Light : Component {}
+    public class GUIText : Component {
         public string text;
         public Color color = Color.white;
     }
@@ -89,7 +88,7 @@ namespace UnityEngine {
         public float length;
     }
 
-    public class AudioSource : Behaviour {
+    public class AudioSource : Component {
         public AudioClip clip;
         float playingUntil;
         public bool isPlaying => Time.time < playingUntil;
@@ -128,14 +127,9 @@ namespace UnityEngine {
         public static Color magenta => new Color(1, 0, 1, 1);
     }
 
+    // Nothing is laid out: where a label or button goes is not kept.
     public struct Rect {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+        public Rect(float x, float y, float width, float height) {}
     }
 
     public class GUIStyle {}
