@@ -143,7 +143,7 @@ public static class Engine {
             case "click" when words.Length == 1:
                 Input.mouseButtonUp = true;
                 break;
-            case "key" when Enum.TryParse(rest == "escape" ? "Escape" : "Alpha" + rest, out KeyCode key) && Enum.IsDefined(key):
+            case "key" when Enum.TryParse(rest == "escape" ? "Escape" : "Alpha" + rest, out KeyCode key):
                 Input.keyDown = key;
                 break;
             case "button" when words.Length > 1:

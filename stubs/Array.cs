@@ -2,7 +2,7 @@
 namespace UnityScript.Lang {
     public class Array : System.Collections.CollectionBase {
         public int length => Count;
-        public object this[int index] { get => InnerList[index]; set => InnerList[index] = value; }
+        public object this[int index] => InnerList[index];
         public void Add(object value) => InnerList.Add(value);
         public void clear() => Clear();
         public static implicit operator Array(System.Array values) {
