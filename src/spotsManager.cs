@@ -61,8 +61,8 @@ public class spotsManager : UnityEngine.MonoBehaviour {
             minutos--;
         }
         // Keeps the first two characters, so 59.87 becomes "59". Below 10 it pads instead, so 7.3
-        // becomes "07".
-        if (!(seconds < 10)) stringSeconds = seconds.ToString().Substring(0, 2);else stringSeconds = RuntimeServices.op_Addition("0", seconds.ToString().Substring(0, 1));
+        // becomes "07", and below 0 it shows "00".
+        if (!(seconds < 10)) stringSeconds = seconds.ToString().Substring(0, 2);else stringSeconds = RuntimeServices.op_Addition("0", System.Math.Max(seconds, 0).ToString().Substring(0, 1));
         // Unity's null check is also true for a destroyed bomb, so the text stops updating once
         // the bomb is gone.
         if ((UnityEngine.Object)instanciaBomba != (UnityEngine.Object)null) textoBomba.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutos.ToString(), ":"), stringSeconds);

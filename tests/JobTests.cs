@@ -44,7 +44,8 @@ public class JobTests {
         string screen = Run("wait 1");
         Assert.Contains("textoTimer: 6:58", screen);
         Assert.Contains("BOMB TIMER: 6:58", screen);
-        Assert.Contains("BOMB TIMER: 0:0", Run("wait 419"));
+        Assert.Contains("BOMB TIMER: 6:00", Run("wait 59"));
+        Assert.Contains("BOMB TIMER: 0:0", Run("wait 360"));
         Assert.StartsWith("level 2", Run("wait 2"));
     }
 
