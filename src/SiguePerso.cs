@@ -31,8 +31,8 @@ public class SiguePerso : UnityEngine.MonoBehaviour {
     public virtual void Start() {
         target = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform;
         posicionInicial = target.position;
-        posicionEnemigoInicial = ((UnityEngine.Component)this).transform.position;
-        thisTransform = ((UnityEngine.Component)this).transform;
+        posicionEnemigoInicial = transform.position;
+        thisTransform = transform;
     }
     public virtual void LateUpdate() {
         if (seguir) {

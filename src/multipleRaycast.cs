@@ -18,23 +18,23 @@ public class multipleRaycast : UnityEngine.MonoBehaviour {
     }
     public virtual void Update() {
         // Ghosts seen last frame are cleared first; the rays below set again those still in sight.
-        foreach (object enemigo in enemigosDetectados) if ((UnityEngine.Object)enemigo) ((propiedadesEnemy)enemigo).enemyDetected = false;
+        foreach (propiedadesEnemy enemigo in enemigosDetectados) if (enemigo) enemigo.enemyDetected = false;
         enemigosDetectados.clear();
-        UnityEngine.Vector3 lado = ((UnityEngine.Component)this).transform.right * 0.5f;
-        lanzarRayo(((UnityEngine.Component)this).transform.forward);
-        lanzarRayo(((UnityEngine.Component)this).transform.forward + lado);
-        lanzarRayo(((UnityEngine.Component)this).transform.forward - lado);
+        UnityEngine.Vector3 lado = transform.right * 0.5f;
+        lanzarRayo(transform.forward);
+        lanzarRayo(transform.forward + lado);
+        lanzarRayo(transform.forward - lado);
     }
     public virtual void lanzarRayo(UnityEngine.Vector3 direccion) {
         UnityEngine.RaycastHit hit;
-        if (!UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, direccion, out hit, distancia)) return;
-        propiedadesEnemy enemigo = ((UnityEngine.Component)hit.collider).GetComponent<propiedadesEnemy>();
-        if ((UnityEngine.Object)enemigo) {
+        if (!UnityEngine.Physics.Raycast(transform.position, direccion, out hit, distancia)) return;
+        propiedadesEnemy enemigo = hit.collider.GetComponent<propiedadesEnemy>();
+        if (enemigo) {
             enemigo.enemyDetected = true;
             enemigosDetectados.Add(enemigo);
         }
-        SiguePerso keta = ((UnityEngine.Component)hit.collider).GetComponent<SiguePerso>();
-        if ((UnityEngine.Object)keta) {
+        SiguePerso keta = hit.collider.GetComponent<SiguePerso>();
+        if (keta) {
             tengoKeta = 1;
             keta.seguir = true;
         }

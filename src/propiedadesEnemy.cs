@@ -34,15 +34,15 @@ public class propiedadesEnemy : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void Start() {
         target = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform;
-        audioSource = (UnityEngine.AudioSource)(object)UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(UnityEngine.AudioSource));
-        audioEnemy = (UnityEngine.AudioSource)(object)((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.AudioSource));
-        thisTransform = ((UnityEngine.Component)this).transform;
+        audioSource = (UnityEngine.AudioSource)UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(UnityEngine.AudioSource));
+        audioEnemy = (UnityEngine.AudioSource)gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+        thisTransform = transform;
         posicionInicial = target.position;
-        posicionEnemigoInicial = ((UnityEngine.Component)this).transform.position;
+        posicionEnemigoInicial = transform.position;
         // The integer Range excludes the maximum, so this yields 0 or 1 with even odds.
         int clipElegido = UnityEngine.Random.Range(0, 2);
         if (clipElegido == 0) audioEnemy.clip = intense1; else audioEnemy.clip = intense2;
-        luz = (UnityEngine.Light)(object)UnityEngine.GameObject.FindGameObjectWithTag("Light").GetComponent(typeof(UnityEngine.Light));
+        luz = (UnityEngine.Light)UnityEngine.GameObject.FindGameObjectWithTag("Light").GetComponent(typeof(UnityEngine.Light));
     }
     /// <summary>
     /// Runs after every Update, so the chase aims at where the player ended this frame.
@@ -88,9 +88,9 @@ public class propiedadesEnemy : UnityEngine.MonoBehaviour {
     }
     public virtual void OnTriggerEnter(UnityEngine.Collider other) {
         // Compares the tag of the touching object, so only the Player triggers the loss here.
-        if (RuntimeServices.EqualityOperator((((UnityEngine.Component)other).GetComponent<UnityEngine.Collider>()).tag, "Player")) {
+        if (RuntimeServices.EqualityOperator(other.GetComponent<UnityEngine.Collider>().tag, "Player")) {
             UnityEngine.Application.LoadLevel(3);
-            ((UnityEngine.Component)luz).gameObject.SetActive(false);
+            luz.gameObject.SetActive(false);
         }
     }
     public virtual void Main() {}

@@ -18,13 +18,13 @@ public class showText : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void Update() {
         if (mostrarTexto) {
-            ((UnityEngine.Component)this).gameObject.GetComponent<UnityEngine.GUIText>().text = texto;
-            ((UnityEngine.Component)this).gameObject.GetComponent<UnityEngine.GUIText>().color = colorTexto;
+            gameObject.GetComponent<UnityEngine.GUIText>().text = texto;
+            gameObject.GetComponent<UnityEngine.GUIText>().color = colorTexto;
             if (!(timer <= 0)) timer -= UnityEngine.Time.deltaTime;else {
                 timer = timerInicial;
                 mostrarTexto = false;
                 texto = string.Empty;
-                ((UnityEngine.Component)this).gameObject.GetComponent<UnityEngine.GUIText>().text = texto;
+                gameObject.GetComponent<UnityEngine.GUIText>().text = texto;
             }
         }
     }

@@ -41,7 +41,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         posicionBomba = 50;
     }
     public virtual void Start() {
-        scriptPrincipal = (multipleRaycast)(object)UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(multipleRaycast));
+        scriptPrincipal = (multipleRaycast)UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(multipleRaycast));
         // Order matters: the list is filled first, and every placement removes its spot, so no two
         // objects share one. spots needs at least 3 + cantidadFantasmas entries, or indexing an
         // empty list throws.
@@ -50,7 +50,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         agregarKeta();
         agregarLlave();
         spawnMonsters(cantidadFantasmas);
-        textoBomba = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.FindGameObjectWithTag("textoTimer").GetComponent(typeof(UnityEngine.TextMesh));
+        textoBomba = (UnityEngine.TextMesh)UnityEngine.GameObject.FindGameObjectWithTag("textoTimer").GetComponent(typeof(UnityEngine.TextMesh));
     }
     public virtual void Update() {
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) UnityEngine.Application.LoadLevel(0);
@@ -65,7 +65,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         if (!(seconds < 10)) stringSeconds = seconds.ToString().Substring(0, 2);else stringSeconds = RuntimeServices.op_Addition("0", System.Math.Max(seconds, 0).ToString().Substring(0, 1));
         // Unity's null check is also true for a destroyed bomb, so the text stops updating once
         // the bomb is gone.
-        if ((UnityEngine.Object)instanciaBomba != (UnityEngine.Object)null) textoBomba.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutos.ToString(), ":"), stringSeconds);
+        if (instanciaBomba != null) textoBomba.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutos.ToString(), ":"), stringSeconds);
         // The loss only happens while tengoBomba equals 0. Reaching 0:00 with any other value does
         // nothing here.
         if (RuntimeServices.EqualityOperator(scriptPrincipal.tengoBomba, 0) && RuntimeServices.EqualityOperator(minutos, 0) && !(seconds > 0)) UnityEngine.Application.LoadLevel(2);
@@ -84,12 +84,12 @@ public class spotsManager : UnityEngine.MonoBehaviour {
             object existente = fantasmasEnPantalla[indice];
             if (!(existente is UnityEngine.Object)) existente = RuntimeServices.Coerce(existente, typeof(UnityEngine.Object));
             UnityEngine.Object.Destroy((UnityEngine.Object)existente);
-            ((System.Collections.CollectionBase)fantasmasEnPantalla).RemoveAt(indice);
+            fantasmasEnPantalla.RemoveAt(indice);
         }
     }
     public virtual void llenarArray() {
         spotsArray.clear();
-        for (int indice = 0; indice < ((System.Array)spots).Length; indice++) if (RuntimeServices.EqualityOperator(indice, posicionLlave) != true && RuntimeServices.EqualityOperator(indice, posicionKeta) != true && RuntimeServices.EqualityOperator(indice, posicionBomba) != true) spotsArray.Add(spots[indice]);
+        for (int indice = 0; indice < spots.Length; indice++) if (RuntimeServices.EqualityOperator(indice, posicionLlave) != true && RuntimeServices.EqualityOperator(indice, posicionKeta) != true && RuntimeServices.EqualityOperator(indice, posicionBomba) != true) spotsArray.Add(spots[indice]);
     }
     public virtual void spawnMonsters(int cantidadFantasmas) {
         for (int contador = 0; contador < cantidadFantasmas; contador++) {
@@ -100,10 +100,10 @@ public class spotsManager : UnityEngine.MonoBehaviour {
             UnityEngine.GameObject nuevoFantasma = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(fantasma, spot.transform.position, UnityEngine.Quaternion.identity);
             // The fantasma prefab must carry a propiedadesEnemy component, or the next line
             // throws.
-            this.scriptEnemy = (propiedadesEnemy)(object)nuevoFantasma.GetComponent("propiedadesEnemy");
+            this.scriptEnemy = (propiedadesEnemy)nuevoFantasma.GetComponent("propiedadesEnemy");
             this.scriptEnemy.smoothTime = velocidadEnemigo;
-            fantasmasEnPantalla.Add((object)nuevoFantasma);
-            ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+            fantasmasEnPantalla.Add(nuevoFantasma);
+            spotsArray.RemoveAt(indiceSpot);
         }
     }
     public virtual void agregarKeta() {
@@ -112,7 +112,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
         UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
         UnityEngine.GameObject instanciaKeta = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(keta, spot.transform.position, UnityEngine.Quaternion.identity);
-        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        spotsArray.RemoveAt(indiceSpot);
         posicionKeta = indiceSpot;
     }
     public virtual void agregarLlave() {
@@ -121,7 +121,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
         UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
         UnityEngine.GameObject instanciaLlave = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(llave, spot.transform.position, UnityEngine.Quaternion.identity);
-        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        spotsArray.RemoveAt(indiceSpot);
         posicionLlave = indiceSpot;
     }
     public virtual void agregarBomba() {
@@ -130,11 +130,11 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
         UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
         instanciaBomba = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(bomba, spot.transform.position, UnityEngine.Quaternion.identity);
-        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
+        spotsArray.RemoveAt(indiceSpot);
         posicionBomba = indiceSpot;
     }
     public virtual void OnGUI() {
-        if ((bool)(UnityEngine.Object)instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect((float)10, (float)10, (float)100, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BOMB TIMER: ", minutos.ToString()), ":"), stringSeconds));
+        if (instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect(10, 10, 100, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BOMB TIMER: ", minutos.ToString()), ":"), stringSeconds));
     }
     public virtual void Main() {}
 }

@@ -9,8 +9,8 @@ public class teleScript : UnityEngine.MonoBehaviour {
     public showText scriptGUITexto;
     public bool tele;
     public UnityScript.Lang.Array frasesTele;
-    public teleScript() => frasesTele = (UnityScript.Lang.Array)(System.Array)new string[]{"Simpsons time!", "Not the best time to watch a horror movie."};
-    public virtual void Start() => scriptGUITexto = (showText)(object)UnityEngine.GameObject.FindGameObjectWithTag("GUITexto").GetComponent(typeof(showText));
+    public teleScript() => frasesTele = new string[]{"Simpsons time!", "Not the best time to watch a horror movie."};
+    public virtual void Start() => scriptGUITexto = (showText)UnityEngine.GameObject.FindGameObjectWithTag("GUITexto").GetComponent(typeof(showText));
     public virtual void Update() {
         if (tele && UnityEngine.Input.GetMouseButtonUp(0)) {
             scriptGUITexto.mostrarTexto = true;
@@ -25,10 +25,10 @@ public class teleScript : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void OnTriggerEnter(UnityEngine.Collider other) {
-        if (RuntimeServices.EqualityOperator(((UnityEngine.Component)other).tag, "Player")) tele = true;
+        if (RuntimeServices.EqualityOperator(other.tag, "Player")) tele = true;
     }
     public virtual void OnTriggerExit(UnityEngine.Collider other) {
-        if (RuntimeServices.EqualityOperator(((UnityEngine.Component)other).tag, "Player")) tele = false;
+        if (RuntimeServices.EqualityOperator(other.tag, "Player")) tele = false;
     }
     public virtual void Main() {}
 }
