@@ -37,18 +37,18 @@ public class objetosScript : MonoBehaviour
 		// Every object except the book is lowered by 2.05 units when it starts.
 		if (gameObject.tag != "Libro")
 		{
-			float num = transform.position.y - 2.05f;
+			float nuevaY = transform.position.y - 2.05f;
 			Vector3 position = transform.position;
-			float num2 = position.y = num;
-			Vector3 vector2 = transform.position = position;
+			position.y = nuevaY;
+			transform.position = position;
 		}
 		// Checked after the first shift, so a bomb starting at y 1.5 drops to -0.55, then to -1.0.
 		if (gameObject.tag == "Bomba" && !(transform.position.y >= 0f))
 		{
-			float num3 = transform.position.y - 0.45f;
-			Vector3 position2 = transform.position;
-			float num4 = position2.y = num3;
-			Vector3 vector3 = transform.position = position2;
+			float nuevaY = transform.position.y - 0.45f;
+			Vector3 position = transform.position;
+			position.y = nuevaY;
+			transform.position = position;
 		}
 	}
 
@@ -92,10 +92,9 @@ public class objetosScript : MonoBehaviour
 			{
 				Object.Destroy(gameObject);
 				scriptPrincipal.tengoLibro = 1;
-				// The int overload excludes the maximum, so num is 0, 1 or 2 and every case sets a
-				// colour.
-				int num = Random.Range(0, 3);
-				switch (num)
+				// The int overload excludes the maximum, so the pick is 0, 1 or 2 and every case sets
+				// a colour.
+				switch (Random.Range(0, 3))
 				{
 				case 0:
 					nombreColor = "RED";
@@ -234,8 +233,7 @@ public class objetosScript : MonoBehaviour
 
 	public virtual void agregarMasFantasmas()
 	{
-		spotsManager spotsManager = null;
-		spotsManager = (spotsManager)GameObject.Find("SpotsManager").GetComponent(typeof(spotsManager));
+		spotsManager spotsManager = (spotsManager)GameObject.Find("SpotsManager").GetComponent(typeof(spotsManager));
 		spotsManager.agregarMasFantasmas();
 	}
 

@@ -111,7 +111,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         object elemento = spotsArray[indiceSpot];
         if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
         UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
-        UnityEngine.GameObject instanciaKeta = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(keta, spot.transform.position, UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate<UnityEngine.GameObject>(keta, spot.transform.position, UnityEngine.Quaternion.identity);
         spotsArray.RemoveAt(indiceSpot);
         posicionKeta = indiceSpot;
     }
@@ -120,7 +120,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         object elemento = spotsArray[indiceSpot];
         if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
         UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
-        UnityEngine.GameObject instanciaLlave = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(llave, spot.transform.position, UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate<UnityEngine.GameObject>(llave, spot.transform.position, UnityEngine.Quaternion.identity);
         spotsArray.RemoveAt(indiceSpot);
         posicionLlave = indiceSpot;
     }

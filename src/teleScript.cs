@@ -14,11 +14,10 @@ public class teleScript : UnityEngine.MonoBehaviour {
     public virtual void Update() {
         if (tele && UnityEngine.Input.GetMouseButtonUp(0)) {
             scriptGUITexto.mostrarTexto = true;
-            showText scriptTexto = scriptGUITexto;
             // The integer Range excludes the maximum, so every phrase can be picked.
             object frase = frasesTele[UnityEngine.Random.Range(0, frasesTele.length)];
             if (!(frase is string)) frase = RuntimeServices.Coerce(frase, typeof(string));
-            scriptTexto.texto = (string)frase;
+            scriptGUITexto.texto = (string)frase;
             // Resets the timer so a repeated click restarts the full display time.
             scriptGUITexto.timer = scriptGUITexto.timerInicial;
             scriptGUITexto.colorTexto = UnityEngine.Color.white;
