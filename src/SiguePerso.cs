@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Follower that eases toward the player plus an offset while seguir is set. Otherwise it stays
 /// where it is and never returns to its start.

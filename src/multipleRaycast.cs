@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// The player. Three rays ahead wake the ghosts they hit and find Keta; the objects taken are
 /// counted here, and the third one ends the round on the win screen with its time.
@@ -42,7 +40,7 @@ public class multipleRaycast : UnityEngine.MonoBehaviour {
     public virtual void cantidadObjetos() {
         if (tengoLlave + tengoLibro + tengoBomba == 3) {
             float tiempo = UnityEngine.Time.timeSinceLevelLoad;
-            string totalTime = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((int)(tiempo / 60)).ToString(), ":"), ((int)(tiempo % 60)).ToString("00"));
+            string totalTime = ((int)(tiempo / 60)).ToString() + ":" + ((int)(tiempo % 60)).ToString("00");
             UnityEngine.PlayerPrefs.SetString("totalTime", totalTime);
             if (!UnityEngine.PlayerPrefs.HasKey("bestTime") || tiempo < UnityEngine.PlayerPrefs.GetFloat("bestTime")) {
                 UnityEngine.PlayerPrefs.SetFloat("bestTime", tiempo);

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -108,7 +107,7 @@ public class objetosScript : MonoBehaviour
 				}
 				scriptPrincipal.cantidadObjetos();
 				scriptGUITexto.mostrarTexto = true;
-				scriptGUITexto.texto = RuntimeServices.op_Addition(RuntimeServices.op_Addition("It only says 'Just cut the ", nombreColor), " one'.");
+				scriptGUITexto.texto = "It only says 'Just cut the " + nombreColor + " one'.";
 				scriptGUITexto.timer = scriptGUITexto.timerInicial;
 				scriptGUITexto.colorTexto = Color.white;
 				tocandoObjeto = false;

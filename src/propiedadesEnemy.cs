@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Ghost that chases the player while enemyDetected is set, and drifts back toward its spawn point
 /// otherwise. Touching the player loads level 3.
@@ -88,7 +86,7 @@ public class propiedadesEnemy : UnityEngine.MonoBehaviour {
     }
     public virtual void OnTriggerEnter(UnityEngine.Collider other) {
         // Compares the tag of the touching object, so only the Player triggers the loss here.
-        if (RuntimeServices.EqualityOperator(other.GetComponent<UnityEngine.Collider>().tag, "Player")) {
+        if (other.GetComponent<UnityEngine.Collider>().tag == "Player") {
             UnityEngine.Application.LoadLevel(3);
             luz.gameObject.SetActive(false);
         }

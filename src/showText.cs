@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class showText : UnityEngine.MonoBehaviour {
     public bool mostrarTexto;

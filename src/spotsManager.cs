@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Places the bomb, keta, key and ghosts on distinct random spots, and runs the bomb countdown that
 /// loses the game.
@@ -62,13 +60,13 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         }
         // Keeps the first two characters, so 59.87 becomes "59". Below 10 it pads instead, so 7.3
         // becomes "07", and below 0 it shows "00".
-        if (!(seconds < 10)) stringSeconds = seconds.ToString().Substring(0, 2);else stringSeconds = RuntimeServices.op_Addition("0", System.Math.Max(seconds, 0).ToString().Substring(0, 1));
+        if (!(seconds < 10)) stringSeconds = seconds.ToString().Substring(0, 2);else stringSeconds = "0" + System.Math.Max(seconds, 0).ToString().Substring(0, 1);
         // Unity's null check is also true for a destroyed bomb, so the text stops updating once
         // the bomb is gone.
-        if (instanciaBomba != null) textoBomba.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutos.ToString(), ":"), stringSeconds);
+        if (instanciaBomba != null) textoBomba.text = minutos.ToString() + ":" + stringSeconds;
         // The loss only happens while tengoBomba equals 0. Reaching 0:00 with any other value does
         // nothing here.
-        if (RuntimeServices.EqualityOperator(scriptPrincipal.tengoBomba, 0) && RuntimeServices.EqualityOperator(minutos, 0) && !(seconds > 0)) UnityEngine.Application.LoadLevel(2);
+        if (scriptPrincipal.tengoBomba == 0 && minutos == 0 && !(seconds > 0)) UnityEngine.Application.LoadLevel(2);
     }
     public virtual void agregarMasFantasmas() {
         // Only ghosts spawned from now on get the new speed, e.g. 0.3 + 0.75 = 1.05; existing ones
@@ -81,22 +79,18 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         // Walks backwards so RemoveAt never shifts an entry not yet visited. The freed spots are
         // not returned to spotsArray.
         for (int indice = fantasmasEnPantalla.length - 1; indice >= 0; indice--) {
-            object existente = fantasmasEnPantalla[indice];
-            if (!(existente is UnityEngine.Object)) existente = RuntimeServices.Coerce(existente, typeof(UnityEngine.Object));
-            UnityEngine.Object.Destroy((UnityEngine.Object)existente);
+            UnityEngine.Object.Destroy((UnityEngine.Object)fantasmasEnPantalla[indice]);
             fantasmasEnPantalla.RemoveAt(indice);
         }
     }
     public virtual void llenarArray() {
         spotsArray.clear();
-        for (int indice = 0; indice < spots.Length; indice++) if (RuntimeServices.EqualityOperator(indice, posicionLlave) != true && RuntimeServices.EqualityOperator(indice, posicionKeta) != true && RuntimeServices.EqualityOperator(indice, posicionBomba) != true) spotsArray.Add(spots[indice]);
+        for (int indice = 0; indice < spots.Length; indice++) if (indice != posicionLlave && indice != posicionKeta && indice != posicionBomba) spotsArray.Add(spots[indice]);
     }
     public virtual void spawnMonsters(int cantidadFantasmas) {
         for (int contador = 0; contador < cantidadFantasmas; contador++) {
             int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
-            object elemento = spotsArray[indiceSpot];
-            if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
-            UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+            UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
             UnityEngine.GameObject nuevoFantasma = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(fantasma, spot.transform.position, UnityEngine.Quaternion.identity);
             // The fantasma prefab must carry a propiedadesEnemy component, or the next line
             // throws.
@@ -108,33 +102,27 @@ public class spotsManager : UnityEngine.MonoBehaviour {
     }
     public virtual void agregarKeta() {
         int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
-        object elemento = spotsArray[indiceSpot];
-        if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
-        UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+        UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
         UnityEngine.Object.Instantiate<UnityEngine.GameObject>(keta, spot.transform.position, UnityEngine.Quaternion.identity);
         spotsArray.RemoveAt(indiceSpot);
         posicionKeta = indiceSpot;
     }
     public virtual void agregarLlave() {
         int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
-        object elemento = spotsArray[indiceSpot];
-        if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
-        UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+        UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
         UnityEngine.Object.Instantiate<UnityEngine.GameObject>(llave, spot.transform.position, UnityEngine.Quaternion.identity);
         spotsArray.RemoveAt(indiceSpot);
         posicionLlave = indiceSpot;
     }
     public virtual void agregarBomba() {
         int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
-        object elemento = spotsArray[indiceSpot];
-        if (!(elemento is UnityEngine.GameObject)) elemento = RuntimeServices.Coerce(elemento, typeof(UnityEngine.GameObject));
-        UnityEngine.GameObject spot = (UnityEngine.GameObject)elemento;
+        UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
         instanciaBomba = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(bomba, spot.transform.position, UnityEngine.Quaternion.identity);
         spotsArray.RemoveAt(indiceSpot);
         posicionBomba = indiceSpot;
     }
     public virtual void OnGUI() {
-        if (instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect(10, 10, 100, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BOMB TIMER: ", minutos.ToString()), ":"), stringSeconds));
+        if (instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect(10, 10, 100, 40), "BOMB TIMER: " + minutos.ToString() + ":" + stringSeconds);
     }
     public virtual void Main() {}
 }

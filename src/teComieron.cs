@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Loss screen. It unlocks the cursor so the button can be clicked, and shows the message once this
 /// object's sound stops. The flag is never cleared, so the message stays up.

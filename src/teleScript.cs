@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Television. While the player stands in its trigger, releasing the left mouse button shows a
 /// random quip through the object tagged GUITexto.
@@ -15,19 +13,17 @@ public class teleScript : UnityEngine.MonoBehaviour {
         if (tele && UnityEngine.Input.GetMouseButtonUp(0)) {
             scriptGUITexto.mostrarTexto = true;
             // The integer Range excludes the maximum, so every phrase can be picked.
-            object frase = frasesTele[UnityEngine.Random.Range(0, frasesTele.length)];
-            if (!(frase is string)) frase = RuntimeServices.Coerce(frase, typeof(string));
-            scriptGUITexto.texto = (string)frase;
+            scriptGUITexto.texto = (string)frasesTele[UnityEngine.Random.Range(0, frasesTele.length)];
             // Resets the timer so a repeated click restarts the full display time.
             scriptGUITexto.timer = scriptGUITexto.timerInicial;
             scriptGUITexto.colorTexto = UnityEngine.Color.white;
         }
     }
     public virtual void OnTriggerEnter(UnityEngine.Collider other) {
-        if (RuntimeServices.EqualityOperator(other.tag, "Player")) tele = true;
+        if (other.tag == "Player") tele = true;
     }
     public virtual void OnTriggerExit(UnityEngine.Collider other) {
-        if (RuntimeServices.EqualityOperator(other.tag, "Player")) tele = false;
+        if (other.tag == "Player") tele = false;
     }
     public virtual void Main() {}
 }

@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Win screen. It unlocks the cursor for the button and shows the time strings stored in
 /// PlayerPrefs under totalTime and bestString, reading them again on every GUI event.
@@ -11,7 +9,7 @@ public class winscript : UnityEngine.MonoBehaviour {
     public virtual void Start() => UnityEngine.Screen.lockCursor = false;
     public virtual void OnGUI() {
         UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 125, UnityEngine.Screen.height / 2 - 150, 200, 200), "YOU ESCAPED!", estilo);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 125, UnityEngine.Screen.height / 2, 200, 200), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Your Time: ", UnityEngine.PlayerPrefs.GetString("totalTime")), "\nBest Time: "), UnityEngine.PlayerPrefs.GetString("bestString")), estilo);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 125, UnityEngine.Screen.height / 2, 200, 200), "Your Time: " + UnityEngine.PlayerPrefs.GetString("totalTime") + "\nBest Time: " + UnityEngine.PlayerPrefs.GetString("bestString"), estilo);
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2 + 90, 100, 50), "Try again")) UnityEngine.Application.LoadLevel(0);
     }
     public virtual void Main() {}
