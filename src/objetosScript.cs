@@ -91,9 +91,10 @@ public class objetosScript : MonoBehaviour
 			{
 				Object.Destroy(gameObject);
 				scriptPrincipal.tengoLibro = 1;
-				// The int overload excludes the maximum, so the pick is 0, 1 or 2 and every case sets
-				// a colour.
-				switch (Random.Range(0, 3))
+				// The int overload excludes the maximum, so num is 0, 1 or 2 and every case sets a
+				// colour.
+				int num = Random.Range(0, 3);
+				switch (num)
 				{
 				case 0:
 					nombreColor = "RED";

@@ -80,7 +80,7 @@ public class spotsManager : UnityEngine.MonoBehaviour {
         // not returned to spotsArray.
         for (int indice = fantasmasEnPantalla.length - 1; indice >= 0; indice--) {
             UnityEngine.Object.Destroy((UnityEngine.Object)fantasmasEnPantalla[indice]);
-            fantasmasEnPantalla.RemoveAt(indice);
+            ((System.Collections.CollectionBase)fantasmasEnPantalla).RemoveAt(indice);
         }
     }
     public virtual void llenarArray() {
@@ -97,32 +97,32 @@ public class spotsManager : UnityEngine.MonoBehaviour {
             this.scriptEnemy = (propiedadesEnemy)nuevoFantasma.GetComponent("propiedadesEnemy");
             this.scriptEnemy.smoothTime = velocidadEnemigo;
             fantasmasEnPantalla.Add(nuevoFantasma);
-            spotsArray.RemoveAt(indiceSpot);
+            ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
         }
     }
     public virtual void agregarKeta() {
         int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
         UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
         UnityEngine.Object.Instantiate<UnityEngine.GameObject>(keta, spot.transform.position, UnityEngine.Quaternion.identity);
-        spotsArray.RemoveAt(indiceSpot);
+        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
         posicionKeta = indiceSpot;
     }
     public virtual void agregarLlave() {
         int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
         UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
         UnityEngine.Object.Instantiate<UnityEngine.GameObject>(llave, spot.transform.position, UnityEngine.Quaternion.identity);
-        spotsArray.RemoveAt(indiceSpot);
+        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
         posicionLlave = indiceSpot;
     }
     public virtual void agregarBomba() {
         int indiceSpot = UnityEngine.Random.Range(0, spotsArray.length);
         UnityEngine.GameObject spot = (UnityEngine.GameObject)spotsArray[indiceSpot];
         instanciaBomba = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(bomba, spot.transform.position, UnityEngine.Quaternion.identity);
-        spotsArray.RemoveAt(indiceSpot);
+        ((System.Collections.CollectionBase)spotsArray).RemoveAt(indiceSpot);
         posicionBomba = indiceSpot;
     }
     public virtual void OnGUI() {
-        if (instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect(10, 10, 100, 40), "BOMB TIMER: " + minutos.ToString() + ":" + stringSeconds);
+        if (instanciaBomba) UnityEngine.GUI.Label(new UnityEngine.Rect((float)10, (float)10, (float)100, (float)40), "BOMB TIMER: " + minutos.ToString() + ":" + stringSeconds);
     }
     public virtual void Main() {}
 }

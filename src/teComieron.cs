@@ -17,8 +17,8 @@ public class teComieron : UnityEngine.MonoBehaviour {
     }
     public virtual void OnGUI() {
         if (mostrarTextoPerdiste) {
-            UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 50, UnityEngine.Screen.height / 2 - 150, 200, 200), "IN CASE YOU DIDN\'T NOTICE\nYOU WERE EATEN\n...\nAND YOU WERE TASTY.", estilo);
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2 + 70, 100, 50), "Try again")) UnityEngine.Application.LoadLevel(0);
+            UnityEngine.GUI.Label(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - 50), (float)(UnityEngine.Screen.height / 2 - 150), (float)200, (float)200), "IN CASE YOU DIDN\'T NOTICE\nYOU WERE EATEN\n...\nAND YOU WERE TASTY.", estilo);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2), (float)(UnityEngine.Screen.height / 2 + 70), (float)100, (float)50), "Try again")) UnityEngine.Application.LoadLevel(0);
         }
     }
     public virtual void Main() {}
